@@ -180,8 +180,7 @@ public partial class RMScript : RandomMap {
         CustomSpawnAIAttack(835, 2, "Eg_Arc_ElephantArcher", 3, loc1, "AIAttack_Route01", 0);
         CustomSpawnAIAttack(835, 2, "Eg_Arc_ElephantArcher", 3, loc2, "AIAttack_Route02", 0);
         CustomSpawnAIAttack(836, 2, "Eg_Arc_ElephantArcher", 1, loc2, "AIAttack_Route02", 3);
-        // Spawns at loc2 but is sent along Route01, unlike the other loc2 groups.
-        CustomSpawnAIAttack(836, 2, "Eg_Arc_ElephantArcher", 1, loc2, "AIAttack_Route01", 4);
+        CustomSpawnAIAttack(836, 2, "Eg_Arc_ElephantArcher", 1, loc1, "AIAttack_Route01", 4);
 
         //xxiii
         CustomSpawnAIAttack(875, 2, "Eg_inf_Spearman", 1, loc1, "AIAttack_Route03", 0);
@@ -198,8 +197,7 @@ public partial class RMScript : RandomMap {
         CustomSpawnAIAttack(935, 2, "Eg_inf_Axeman", 2, loc2, "AIAttack_Route03", 0);
         CustomSpawnAIAttack(935, 2, "Eg_inf_Khopesh_C", 3, loc1, "AIAttack_Route03", 0);
         CustomSpawnAIAttack(935, 2, "Eg_inf_Khopesh_C", 3, loc2, "AIAttack_Route03", 3);
-        // Both slinger groups in this wave spawn at loc2.
-        CustomSpawnAIAttack(935, 2, "Eg_Arc_Slinger", 5, loc2, "AIAttack_Route03", 0);
+        CustomSpawnAIAttack(935, 2, "Eg_Arc_Slinger", 5, loc1, "AIAttack_Route03", 0);
         CustomSpawnAIAttack(935, 2, "Eg_Arc_Slinger", 5, loc2, "AIAttack_Route03", 0);
 
         //xxv

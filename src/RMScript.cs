@@ -8,7 +8,7 @@ public partial class RMScript : RandomMap {
     /// strDeployUnit from it. Returns the spawn trigger ID, or -1 with nothing created when
     /// spawnArea is null or strFactoryUnit is empty.
     /// </summary>
-    private int Core_MakeCampInArea(int playerID, string strFactoryUnit, string strDeployUnit, float nStartDelay, float nSpawnInterval, string strTargetLoc, bool bForceArmy, Class cSpawnerClass, Area spawnArea, float nEdgeDist, float nClassDist, string strCampGrouping, float offsetX, float offsetZ, bool bRotate, string strReqQuestVar, int MaintainCount, int nPredefinedArmyID) {
+    public int Core_MakeCampInArea(int playerID, string strFactoryUnit, string strDeployUnit, float nStartDelay, float nSpawnInterval, string strTargetLoc, bool bForceArmy, Class cSpawnerClass, Area spawnArea, float nEdgeDist, float nClassDist, string strCampGrouping, float offsetX, float offsetZ, bool bRotate, string strReqQuestVar, int MaintainCount, int nPredefinedArmyID) {
         if (spawnArea == null || string.IsNullOrEmpty(strFactoryUnit))
         {
             return -1;
@@ -20,6 +20,7 @@ public partial class RMScript : RandomMap {
         string deployedUnitOwnership = "true";
         string spawnedArmyTriggerLocString = null;
         int triggerMoveArmyID = -1;
+        int triggerLoopID = -1;
         int triggerActivateActiveSpawnTrigger = -1;
         int activeSpawnDeployArmyID = -1;
         // -1 means no army was supplied, so a new one is created; passing an existing ID lets
@@ -56,14 +57,14 @@ public partial class RMScript : RandomMap {
         }
         if (!string.IsNullOrEmpty(strTargetLoc)) {
             if (bForceArmy) {
-                // The loop trigger's ID is not kept and nothing here fires it, so its 19 second
-                // repeat depends on how CreateTrigger's last flag treats it.
-                CreateTrigger(prefix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
+                // The loop trigger's ID is handed to the move effect below, which connects its
+                // repeat every 19 seconds to the move.
+                triggerLoopID = CreateTrigger(prefix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
                 TriggerCondition_Timer(19f);
                 TriggerEffect_ArmyMove(playerID, deployingArmyID, strTargetLoc);
             }
             triggerMoveArmyID = CreateTrigger(prefix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
-            TriggerEffect_ArmyMove(playerID, deployingArmyID, strTargetLoc);
+            TriggerEffect_ArmyMove(playerID, deployingArmyID, strTargetLoc, "true", triggerLoopID);
         }
         // The spawn trigger repeats every nSpawnInterval seconds and deploys only while every
         // condition added below holds.
@@ -77,9 +78,7 @@ public partial class RMScript : RandomMap {
         }
         if (MaintainCount > 0)
         {
-            // Uses "<=", so this camp can reach MaintainCount + 1 units; the at-location variant
-            // uses "<" and stops at MaintainCount.
-            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<=", MaintainCount);
+            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
         }
         if (!string.IsNullOrEmpty(strReqQuestVar))
         {
@@ -118,7 +117,7 @@ public partial class RMScript : RandomMap {
     /// empty strFactoryUnit gives a camp with no building that spawns at that point, with no check
     /// that a building still stands.
     /// </summary>
-    private int Core_MakeCampAtLoc(int playerID, string strFactoryUnit, string strDeployUnit, float nStartDelay, float nSpawnInterval, string strTargetLoc, bool bForceArmy, Class cSpawnerClass, float locX, float locZ, string strCampGrouping, float offsetX, float offsetZ, bool bRotate, string strReqQuestVar, int MaintainCount, List<Constraint> factoryConstraints, float minFactoryDistance, float maxFactoryDistance, float nLoopDelay, int nPredefinedArmyID)
+    public int Core_MakeCampAtLoc(int playerID, string strFactoryUnit, string strDeployUnit, float nStartDelay, float nSpawnInterval, string strTargetLoc, bool bForceArmy, Class cSpawnerClass, float locX, float locZ, string strCampGrouping, float offsetX, float offsetZ, bool bRotate, string strReqQuestVar, int MaintainCount, List<Constraint> factoryConstraints, float minFactoryDistance, float maxFactoryDistance, float nLoopDelay, int nPredefinedArmyID)
     {
         float x = 0f;
         float z = 0f;
