@@ -125,11 +125,9 @@ public partial class RMScript : RandomMap {
         string deployedUnitOwnership = "true";
         string spawnedArmyTriggerLocString = null;
         int triggerMoveArmyID = -1;
-        int triggerActivateActiveSpawnTrigger = -1;
+        int triggerLoopID = -1;
         int activeSpawnDeployArmyID = -1;
-        int deployingArmyID = -1;
-
-        deployingArmyID = nPredefinedArmyID;
+        int deployingArmyID = nPredefinedArmyID;
         if (deployingArmyID == -1)
         {
             deployingArmyID = CreateArmy(playerID, prefix + m_CurrentCampIndex + "_ARMY_DEPLOY");
@@ -175,16 +173,14 @@ public partial class RMScript : RandomMap {
         {
             if (bForceArmy)
             {
-                // Here the loop trigger's ID is kept and handed to the move effect below, so the
-                // repeat every nLoopDelay seconds is connected to the move.
-                triggerMoveArmyID = CreateTrigger(prefix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
+                // The loop trigger's ID is handed to the move effect below, so the repeat every
+                // nLoopDelay seconds is connected to the move.
+                triggerLoopID = CreateTrigger(prefix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
                 TriggerCondition_Timer(nLoopDelay);
                 TriggerEffect_ArmyMove(playerID, deployingArmyID, strTargetLoc);
             }
-            // This variable holds the move trigger's ID, despite its name; the spawn trigger is
-            // triggerID.
-            triggerActivateActiveSpawnTrigger = CreateTrigger(prefix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
-            TriggerEffect_ArmyMove(playerID, deployingArmyID, strTargetLoc, "true", triggerMoveArmyID);
+            triggerMoveArmyID = CreateTrigger(prefix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
+            TriggerEffect_ArmyMove(playerID, deployingArmyID, strTargetLoc, "true", triggerLoopID);
         }
 
         int triggerID = CreateTrigger(prefix + m_CurrentCampIndex + "_TRIGGER_SPAWN", true, false, true);
@@ -214,9 +210,9 @@ public partial class RMScript : RandomMap {
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
         TriggerEffect_ArmyDeploy(playerID, deployingArmyID, strDeployUnit, spawnedArmyTriggerLocString, 1, deployedUnitOwnership);
 
-        if (triggerActivateActiveSpawnTrigger > -1)
+        if (triggerMoveArmyID > -1)
         {
-            TriggerEffect_FireEvent(triggerActivateActiveSpawnTrigger);
+            TriggerEffect_FireEvent(triggerMoveArmyID);
         }
 
         if (nStartDelay > 0f)
