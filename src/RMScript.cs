@@ -86,9 +86,9 @@ public partial class RMScript : RandomMap {
             // off.
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
         }
-        // Both the 180 population cap and ATTACK_COMPLETE are checked by every camp, so setting
+        // Both the population cap and ATTACK_COMPLETE are checked by every camp, so setting
         // ATTACK_COMPLETE to nonzero stops them all.
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
         TriggerEffect_ArmyDeploy(playerID, deployingArmyID, strDeployUnit, spawnedArmyTriggerLocString, 1, deployedUnitOwnership);
         if (triggerMoveArmyID > -1)
@@ -206,7 +206,7 @@ public partial class RMScript : RandomMap {
         {
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
         }
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
         TriggerEffect_ArmyDeploy(playerID, deployingArmyID, strDeployUnit, spawnedArmyTriggerLocString, 1, deployedUnitOwnership);
 
