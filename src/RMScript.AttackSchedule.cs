@@ -222,9 +222,9 @@ public partial class RMScript : RandomMap {
 
         // Picks one of three late-game finales at random, so exactly one of the branches below is
         // scheduled per game.
-        int main = RandInt(1, 3);
+        int finale = RandInt(1, 3);
 
-        if (main == 1) {
+        if (finale == 1) {
             //xxvii+xxix+xxxi
             CustomSpawnAIAttack(1090, 2, "Eg_spc_PriestPtah", 5, loc1, "AIAttack_Priest", 6);
             CustomSpawnAIAttack(1090, 2, "Eg_spc_PriestPtah", 5, loc2, "AIAttack_Priest", 6);
@@ -237,7 +237,7 @@ public partial class RMScript : RandomMap {
             CustomSpawnAIAttack(1130, 2, "Eg_spc_PriestPtah", 4, loc1, "AIAttack_Priest", 0);
             CustomSpawnAIAttack(1130, 2, "Eg_spc_PriestPtah", 4, loc2, "AIAttack_Priest", 0);
 
-        } else if (main == 2) {
+        } else if (finale == 2) {
             //xxxii
             CustomSpawnAIAttack(1094, 2, "Eg_Cav_WarElephant", 1, loc1, "AIAttack_Route03", 6);
             CustomSpawnAIAttack(1101, 2, "Eg_Cav_WarElephant", 1, loc2, "AIAttack_Route03", 5);
@@ -248,7 +248,7 @@ public partial class RMScript : RandomMap {
             CustomSpawnAIAttack(1136, 2, "Eg_Cav_WarElephant", 1, loc1, "AIAttack_Route03", 0);
             CustomSpawnAIAttack(1143, 2, "Eg_Cav_WarElephant", 1, loc2, "AIAttack_Route03", 0);
 
-        } else if (main == 3) {
+        } else if (finale == 3) {
             //xxxiii+xxxv
             CustomSpawnAIAttack(1095, 2, "Eg_inf_Spearman", 25, loc1, "AIAttack_Route03", 0);
             CustomSpawnAIAttack(1095, 2, "Eg_inf_Spearman", 25, loc2, "AIAttack_Route03", 0);
