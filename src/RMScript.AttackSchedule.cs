@@ -21,8 +21,6 @@ public partial class RMScript : RandomMap {
         fpInit.Add("Eg_Inf_Khopesh_C");
         fpInit.Add("Eg_Arc_NomadArc_C");
         // Forces population costs for player 2 on every enemy unit type this script later spawns.
-        // Khopesh_C and NomadArc_C are listed with capital "Inf"/"Arc", while the spawn calls
-        // spell some types differently; the names are used as they stand.
         UtilsCT_ForcePlayerPopCosts(2, fpInit);
 
         AddDPSHandlers(1);
@@ -32,7 +30,6 @@ public partial class RMScript : RandomMap {
         String loc1 = "470,0,370";
         String loc2 = "543,0,370";
 
-        // The attack-complete value is passed to the helper as-is.
         UtilsAH_SetAttackComplete(1500f);
 
         // One popup trigger for each destroyed-village count from 1 to 7. Each fires when
@@ -337,7 +334,7 @@ public partial class RMScript : RandomMap {
     /// Sets up a repeating single-catapult raid for player 2 that fires every interval seconds
     /// after delay, gated on players 1 to 3 together owning more than thresholdCount units of
     /// unitType. For example, "UnitTypeBldgTower", 6, 705, 45, 9 starts at 705 s and repeats every
-    /// 45 s while the coop tower count exceeds 9; maintainCount is passed to the loop helper as-is.
+    /// 45 s while the coop tower count exceeds 9.
     /// </summary>
     void MakeConditionalAttack(string unitType, int maintainCount, float delay, float interval, int thresholdCount, string responseUnit, string spawnLoc, string AIFunc) {
         int t = UtilsAA_SpawnAIAttackLoop(delay, 2, responseUnit, 1, interval, maintainCount, spawnLoc, AIFunc);

@@ -12,17 +12,11 @@ public partial class RMScript : RandomMap
     // Text popups for bonus resources (custom strings in Strings Table)
     private string m_PopupTextResourceBonus = "{61954}";   // "Resource Bonus!"
 
-    /// <summary>
-    /// Both trigger counters start at 1001, so the indices they hand out begin above 1000.
-    /// </summary>
     private int m_CurrentCTTriggerIndex = 1001;
     private int m_CurrentCHTriggerIndex = 1001;
 
     // Tech status constants
     private int m_TechStatusActive = 2; // already researched (can be used)
-    /// <summary>
-    /// Status values 1 and 2 are kept as fields so tech calls can refer to them by name.
-    /// </summary>
     private int m_TechStatusObtainable = 1; // available for research
 
     // Creates a list of techs to automatically upgrade at start of the game
@@ -83,9 +77,6 @@ public partial class RMScript : RandomMap
     // Text popups for elite upgrades
     private string m_PopupTextElitePerksGained = "{61644}";              // "Elite Perks Gained!"
 
-    /// <summary>
-    /// This tracking counter also starts at 1001, like the trigger and camp counters.
-    /// </summary>
     int _gtCurrentTrackingIndex = 1001;
     readonly int _gtLevelsPerTier = 5;
     readonly int _gtMaxPlayerLevel = 40;
@@ -97,9 +88,6 @@ public partial class RMScript : RandomMap
     readonly float[] _gtNuggetMeleeDps = { 0.18f, 0.18f, 0.27f, 0.55f, 0.7f };
     readonly float[] _gtNuggetRangedDps = { 0.15f, 0.15f, 0.27f, 0.55f, 0.7f };
     readonly string _gtPlayerTier = "GT_PlayerTier";
-    /// <summary>
-    /// The starting player level of 20 lies within the maximum of 40 set above.
-    /// </summary>
     readonly int _gtStartingPlayerLevel = 20;
 
     // OGXS Camp Sites
@@ -109,9 +97,6 @@ public partial class RMScript : RandomMap
 
     int m_CurrentObjectIndex = 1;
     int m_CurrentAreaIndex = 1;
-    /// <summary>
-    /// The population cap is 180, while the damage steps below go up to 200.
-    /// </summary>
     int m_MaxPopAllowed = 180;
     string m_DefaultTerrain = "Greek Coast";
     int triggerCount = 4000;

@@ -185,8 +185,7 @@ public partial class RMScript : RandomMap {
 
         int triggerID = CreateTrigger(prefix + m_CurrentCampIndex + "_TRIGGER_SPAWN", true, false, true);
 
-        // Short intervals get a higher priority, presumably so quick spawners keep up; the value 4
-        // is passed as is.
+        // Short spawn intervals get a higher priority.
         if (nSpawnInterval <= 5f)
         {
             SetTriggerPriority(4);
